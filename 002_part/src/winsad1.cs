@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class ProximityWinTrigger : MonoBehaviour
+{
+    public Transform player;
+    public Transform playerTarget;
+
+    public ProximityWinTrigger ()
+    {
+    }
+
+    public virtual void Update ()
+    {
+        if (!(Vector3.Distance(this.transform.position, player.position) >= 6))
+            StartCoroutine(dead());
+    }
+
+    public virtual IEnumerator dead ()
+    {
+        // These are static FadeInOut fields, shared by every user.
+        FadeInOut.fadeDir = 1;
+        FadeInOut.fadeSpeed = 0.2f;
+        yield return new WaitForSeconds(4);
+        Application.LoadLevel("win-1");
+    }
+}
+
+[Serializable]
+public class mertsaushiy_svet : MonoBehaviour
+{
+    public Light _light;
+    public float lightDelay;
+    private float time;
+    public float changeSize;
+
+    public mertsaushiy_svet ()
+    {
+        lightDelay = 1f;
+        changeSize = 0.1f;
+    }
+
+    public virtual void Update ()
+    {
+        // Acts at most once per lightDelay seconds; time holds the next allowed change.
+        if (!(Time.time <= time)) {
+            // Below 0.11 it brightens, otherwise dims: with changeSize 0.1, 0.05 becomes 0.15,
+            // then 0.05 again.
+            if (!(_light.intensity >= 0.11f))
+                _light.intensity = _light.intensity + changeSize;
+            else
+                _light.intensity = _light.intensity - changeSize;
+            time = Time.time + lightDelay;
+        }
+    }
+}
