@@ -29,12 +29,12 @@ public sealed class ES2FileWriter : ES2Writer
 	}
 
 	/// <summary>
-	/// Writes are staged in memory in ReadAll mode, or else in a sibling file named with "tmp"
-	/// appended; this method never opens the target path itself.
+	/// Writes are staged in memory in Speed and ReadAll modes, or else in a sibling file named with
+	/// "tmp" appended; this method never opens the target path itself.
 	/// </summary>
 	Stream CreateStream ()
 	{
-		if (settings.optimizeMode == ES2Settings.OptimizeMode.ReadAll)
+		if (settings.optimizeMode != ES2Settings.OptimizeMode.LowMemory)
 			return new MemoryStream ();
 
 		if (!ES2DirectoryUtility.Exists (settings.filenameData.directoryPath))

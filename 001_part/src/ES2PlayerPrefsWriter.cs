@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 using System;
@@ -39,13 +40,13 @@ public sealed class ES2PlayerPrefsWriter : ES2Writer
 	}
 
 	/// <summary>
-	/// The new Base64 text is concatenated directly after the existing string. Without an existing
-	/// key, this is a plain store.
+	/// The new bytes are added after the bytes that the key holds, and the whole is encoded again.
+	/// Without an existing key, this is a plain store.
 	/// </summary>
 	void AppendRaw (byte [] bytes)
 	{  
 		if (PlayerPrefs.HasKey (settings.filenameData.playerPrefsPath)) {
-			StoreRaw (PlayerPrefs.GetString (settings.filenameData.playerPrefsPath) + System.Convert.ToBase64String (bytes));
+			StoreRaw (System.Convert.FromBase64String (PlayerPrefs.GetString (settings.filenameData.playerPrefsPath)).Concat (bytes).ToArray ());
 		} else {
 			StoreRaw (bytes);
 		}

@@ -117,9 +117,8 @@ public abstract class ES2Writer : IDisposable
         // inside the using.
         using (var writableStream = CreateStorageStream())
         {
-            // If optimizeMode is neither Speed nor LowMemory, nothing is copied and Store receives
-            // an empty stream.
-            if (settings.optimizeMode == ES2Settings.OptimizeMode.Speed)
+            // Speed and ReadAll stage in memory and copy it at once; LowMemory copies in chunks.
+            if (settings.optimizeMode != ES2Settings.OptimizeMode.LowMemory)
             {
                 WriteToStreamFast(writableStream);
             }
