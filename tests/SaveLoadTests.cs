@@ -68,7 +68,8 @@ public class SaveLoadTests
 		}
 	}
 
-	// Job 3: a .bytes asset loads; another extension logs its error and still loads.
+	// Job 3: a .bytes asset loads; another extension logs its error and still loads. A missing
+	// asset logs its error and reads as no tags.
 	[Theory]
 	[InlineData ("job3.bytes", false)]
 	[InlineData ("job3other.txt", true)]
@@ -79,6 +80,8 @@ public class SaveLoadTests
 		ES2Reader reader = null;
 		Assert.Equal (logsError, Errors (() => reader = ES2Reader.Create (settings)).Contains ("'.bytes'"));
 		Assert.Equal (9, reader.Read<int> ("level"));
+		ES2Settings missing = new ES2Settings ("job3missing.bytes") { saveLocation = ES2Settings.SaveLocation.Resources };
+		Assert.Contains ("does not exist", Errors (() => Assert.False (ES2Reader.Create (missing).TagExists ("level"))));
 	}
 
 	// Job 4.

@@ -11,11 +11,11 @@ internal sealed class ES2ResourcesReader : ES2Reader
 		}
 		this.settings = settings;
 		// Resources.Load gives null when nothing exists at the path, and the cast gives null when
-		// the asset is not a TextAsset.
+		// the asset is not a TextAsset; then, as for a missing PlayerPrefs key, the stream is empty.
 		TextAsset textAsset = Resources.Load (settings.filenameData.resourcesPath) as TextAsset;
 		if (textAsset == null) {
 			Debug.LogError ("Easy Save 2 Error: The data, tag, file or folder you are looking for does not exist. Please ensure that ES2.Exists(string identifier) returns true before calling this method.");
 		}
-		formatReader = ES2FormatReader.Create (settings, new MemoryStream (textAsset.bytes));
+		formatReader = ES2FormatReader.Create (settings, new MemoryStream (textAsset == null ? new byte [0] : textAsset.bytes));
 	}
 }

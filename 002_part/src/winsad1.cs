@@ -10,6 +10,7 @@ public class ProximityWinTrigger : MonoBehaviour
 {
     public Transform player;
     public Transform playerTarget;
+    private bool triggered;
 
     public ProximityWinTrigger ()
     {
@@ -17,8 +18,11 @@ public class ProximityWinTrigger : MonoBehaviour
 
     public virtual void Update ()
     {
-        if (!(Vector3.Distance(this.transform.position, player.position) >= 6))
+        // The first frame near starts the one coroutine that loads the win level.
+        if (!triggered && !(Vector3.Distance(this.transform.position, player.position) >= 6)) {
+            triggered = true;
             StartCoroutine(dead());
+        }
     }
 
     public virtual IEnumerator dead ()
