@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class ProximityWinTrigger : MonoBehaviour
@@ -12,14 +9,10 @@ public class ProximityWinTrigger : MonoBehaviour
     public Transform playerTarget;
     private bool triggered;
 
-    public ProximityWinTrigger ()
-    {
-    }
-
     public virtual void Update ()
     {
         // The first frame near starts the one coroutine that loads the win level.
-        if (!triggered && !(Vector3.Distance(this.transform.position, player.position) >= 6)) {
+        if (!triggered && Vector3.Distance(transform.position, player.position) < 6) {
             triggered = true;
             StartCoroutine(dead());
         }

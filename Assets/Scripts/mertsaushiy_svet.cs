@@ -1,9 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class mertsaushiy_svet : MonoBehaviour
@@ -22,13 +18,13 @@ public class mertsaushiy_svet : MonoBehaviour
     public virtual void Update ()
     {
         // Acts at most once per lightDelay seconds; time holds the next allowed change.
-        if (!(Time.time <= time)) {
+        if (Time.time > time) {
             // Below 0.11 it brightens, otherwise dims: with changeSize 0.1, 0.05 becomes 0.15,
             // then 0.05 again.
-            if (!(_light.intensity >= 0.11f))
-                _light.intensity = _light.intensity + changeSize;
+            if (_light.intensity < 0.11f)
+                _light.intensity += changeSize;
             else
-                _light.intensity = _light.intensity - changeSize;
+                _light.intensity -= changeSize;
             time = Time.time + lightDelay;
         }
     }
