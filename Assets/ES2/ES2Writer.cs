@@ -75,9 +75,7 @@ public abstract class ES2Writer : IDisposable
     {
         // GetType is called on the value itself, so a null value throws here, and a derived
         // instance is saved under its runtime type, not T.
-        Type t = param.GetType();
-
-        ES2Type es2Type = ES2TypeManager.GetES2Type(t);
+        ES2Type es2Type = ES2TypeManager.GetES2Type(param.GetType());
 
         // The header carries the tag and the type keys, so a reader can find the entry and pick
         // its type before reading the value.
@@ -148,10 +146,9 @@ public abstract class ES2Writer : IDisposable
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	private void WriteToStreamFast(Stream writableStream)
 	{
-		var internalStream = (stream as MemoryStream).ToArray();
       	// ToArray copies the whole buffer, but only the bytes before the current position are
       	// written, so anything past the write cursor is left out.
-      	writableStream.Write(internalStream, 0, (int)stream.Position);
+      	writableStream.Write((stream as MemoryStream).ToArray(), 0, (int)stream.Position);
 	}
 
 	/// <summary>
