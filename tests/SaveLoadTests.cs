@@ -37,11 +37,11 @@ public class SaveLoadTests
 		return errors.ToString ();
 	}
 
-	// Job 1, and a Speed-mode file save, which threw while staged in a tmp file.
+	// A Speed-mode file save, which threw while staged in a tmp file.
 	[Fact]
 	public void FileSaveReadsBackEachType ()
 	{
-		ES2Settings settings = Settings ("job1/save.dat");
+		ES2Settings settings = Settings ("types/save.dat");
 		Save (settings, (7, "int"), (1.5f, "float"), (true, "bool"), ("hi", "string"), (new Vector3 (1, 2, 3), "vector"));
 		using (ES2Reader reader = ES2Reader.Create (settings)) {
 			Assert.Equal (7, reader.Read<int> ("int"));
@@ -53,13 +53,13 @@ public class SaveLoadTests
 		}
 	}
 
-	// Job 2; the first save's Base64 text ends in padding, which the appended text once broke.
+	// The first save's Base64 text ends in padding, which the appended text once broke.
 	[Fact]
 	public void PlayerPrefsAppendAddsToTheKey ()
 	{
-		ES2Settings settings = new ES2Settings ("job2key") { saveLocation = ES2Settings.SaveLocation.PlayerPrefs };
+		ES2Settings settings = new ES2Settings ("appendkey") { saveLocation = ES2Settings.SaveLocation.PlayerPrefs };
 		Save (settings, (5, "first"));
-		Assert.EndsWith ("=", PlayerPrefs.GetString ("job2key"));
+		Assert.EndsWith ("=", PlayerPrefs.GetString ("appendkey"));
 		settings.fileMode = ES2Settings.ES2FileMode.Append;
 		Save (settings, ("more", "second"));
 		using (ES2Reader reader = ES2Reader.Create (settings)) {
@@ -68,11 +68,11 @@ public class SaveLoadTests
 		}
 	}
 
-	// Job 3: a .bytes asset loads; another extension logs its error and still loads. A missing
+	// A .bytes asset loads; another extension logs its error and still loads. A missing
 	// asset logs its error and reads as no tags.
 	[Theory]
-	[InlineData ("job3.bytes", false)]
-	[InlineData ("job3other.txt", true)]
+	[InlineData ("asset.bytes", false)]
+	[InlineData ("otherasset.txt", true)]
 	public void ResourcesAssetLoads (string asset, bool logsError)
 	{
 		Save (new ES2Settings (Path.Combine (AppContext.BaseDirectory, "Resources", asset)), (9, "level"));
@@ -80,61 +80,58 @@ public class SaveLoadTests
 		ES2Reader reader = null;
 		Assert.Equal (logsError, Errors (() => reader = ES2Reader.Create (settings)).Contains ("'.bytes'"));
 		Assert.Equal (9, reader.Read<int> ("level"));
-		ES2Settings missing = new ES2Settings ("job3missing.bytes") { saveLocation = ES2Settings.SaveLocation.Resources };
+		ES2Settings missing = new ES2Settings ("missingasset.bytes") { saveLocation = ES2Settings.SaveLocation.Resources };
 		Assert.Contains ("does not exist", Errors (() => Assert.False (ES2Reader.Create (missing).TagExists ("level"))));
 	}
 
-	// Job 4.
 	[Fact]
 	public void MemoryReaderReadsSavedBytes ()
 	{
-		ES2Settings settings = Settings ("job4.dat");
+		ES2Settings settings = Settings ("memory.dat");
 		Save (settings, ("in memory", "text"));
 		using (ES2Reader reader = new ES2MemoryReader (File.ReadAllBytes (settings.filenameData.filePath)))
 			Assert.Equal ("in memory", reader.Read<string> ("text"));
 	}
 
-	// Job 5.
 	[Fact]
 	public void TagExistsForTheSettingsTagAndAnother ()
 	{
-		Save (Settings ("job5.dat"), (1, "score"));
-		using (ES2Reader reader = ES2Reader.Create (Settings ("job5.dat?tag=score"))) {
+		Save (Settings ("exists.dat"), (1, "score"));
+		using (ES2Reader reader = ES2Reader.Create (Settings ("exists.dat?tag=score"))) {
 			Assert.True (reader.TagExists ());
 			Assert.True (reader.TagExists ("score"));
 			Assert.False (reader.TagExists ("other"));
 		}
 	}
 
-	// Job 6: Delete, a Save that replaces its tag and keeps the others, and Save(false), which
+	// Delete, a Save that replaces its tag and keeps the others, and Save(false), which
 	// keeps nothing of the file.
 	[Fact]
 	public void DeleteAndResaveReplaceTags ()
 	{
-		Save (Settings ("job6.dat"), (1, "a"), (2, "b"), (3, "c"));
-		using (ES2Writer writer = ES2Writer.Create (Settings ("job6.dat"))) {
+		Save (Settings ("delete.dat"), (1, "a"), (2, "b"), (3, "c"));
+		using (ES2Writer writer = ES2Writer.Create (Settings ("delete.dat"))) {
 			Assert.True (writer.Delete ("b"));
 			writer.Save (false);
 		}
-		Save (Settings ("job6.dat?tag=a"), (10, "a"));
-		using (ES2Reader reader = ES2Reader.Create (Settings ("job6.dat"))) {
+		Save (Settings ("delete.dat?tag=a"), (10, "a"));
+		using (ES2Reader reader = ES2Reader.Create (Settings ("delete.dat"))) {
 			Assert.Equal (10, reader.Read<int> ("a"));
 			Assert.False (reader.TagExists ("b"));
 			Assert.Equal (3, reader.Read<int> ("c"));
 		}
-		using (ES2Writer writer = ES2Writer.Create (Settings ("job6.dat?tag=a"))) {
+		using (ES2Writer writer = ES2Writer.Create (Settings ("delete.dat?tag=a"))) {
 			writer.Write (11, "a");
 			writer.Save (false);
 		}
-		using (ES2Reader reader = ES2Reader.Create (Settings ("job6.dat")))
+		using (ES2Reader reader = ES2Reader.Create (Settings ("delete.dat")))
 			Assert.False (reader.TagExists ("c"));
 	}
 
-	// Job 7.
 	[Fact]
 	public void TransformLoadsOnlyIntoAnExistingOne ()
 	{
-		ES2Settings settings = Settings ("job7.dat");
+		ES2Settings settings = Settings ("transform.dat");
 		GameObject saved = new GameObject ();
 		saved.transform.position = new Vector3 (4, 5, 6);
 		Save (settings, (saved.transform, "transform"));
@@ -146,13 +143,13 @@ public class SaveLoadTests
 		}
 	}
 
-	// Job 8; a ReadAll save once left the file empty.
+	// A ReadAll save once left the file empty.
 	[Theory]
 	[InlineData (ES2Settings.OptimizeMode.LowMemory)]
 	[InlineData (ES2Settings.OptimizeMode.ReadAll)]
 	public void OptimizeModesSaveDeleteAndLoad (ES2Settings.OptimizeMode mode)
 	{
-		ES2Settings settings = Settings ("job8-" + mode + ".dat", mode);
+		ES2Settings settings = Settings ("modes-" + mode + ".dat", mode);
 		Save (settings, (1, "int"), ("two", "string"), (new Vector3 (3, 3, 3), "vector"));
 		using (ES2Writer writer = ES2Writer.Create (settings)) {
 			writer.Delete ("int");
@@ -166,16 +163,15 @@ public class SaveLoadTests
 		}
 	}
 
-	// Job 9.
 	[Fact]
 	public void RefusalsLogAndFallBack ()
 	{
 		Assert.Contains ("URL", Errors (() => Assert.Null (ES2Writer.Create (new ES2Settings ("http://example/save")))));
 		Assert.Contains ("URL", Errors (() => Assert.Null (ES2Reader.Create (new ES2Settings ("https://example/save")))));
-		ES2Settings resources = new ES2Settings ("job9.bytes") { saveLocation = ES2Settings.SaveLocation.Resources };
+		ES2Settings resources = new ES2Settings ("refused.bytes") { saveLocation = ES2Settings.SaveLocation.Resources };
 		Assert.Contains ("Resources", Errors (() => Assert.Null (ES2Writer.Create (resources))));
 
-		ES2Settings settings = Settings ("job9.dat");
+		ES2Settings settings = Settings ("web.dat");
 		Application.platform = RuntimePlatform.WindowsWebPlayer;
 		try {
 			Errors (() => Save (settings, (8, "web")));
@@ -186,7 +182,6 @@ public class SaveLoadTests
 		}
 	}
 
-	// Job 10.
 	[Fact]
 	public void TypeLookupGivesRegisteredTypes ()
 	{

@@ -14,7 +14,6 @@ public class ScriptTests
 			Engine.Frame (0.25f);
 	}
 
-	// Job 11.
 	[Fact]
 	public void SplashLoadsMainMenuAfterOneSecond ()
 	{
@@ -25,7 +24,6 @@ public class ScriptTests
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 	}
 
-	// Job 12.
 	[Theory]
 	[InlineData (5f, true)]
 	[InlineData (6f, false)]
@@ -44,7 +42,7 @@ public class ScriptTests
 		Assert.Equal (wins ? "win-1" : "level", Application.loadedLevelName);
 	}
 
-	// Job 13: lightDelay is 1 s, and a change waits until Time.time has passed it.
+	// lightDelay is 1 s, and a change waits until Time.time has passed it.
 	[Fact]
 	public void LightFlickersAtMostOncePerDelay ()
 	{
@@ -61,7 +59,6 @@ public class ScriptTests
 		Assert.Equal (0.15f, light.intensity, 4);
 	}
 
-	// Job 14.
 	[Fact]
 	public void FadeRisesAtItsSpeedAndStopsAtOne ()
 	{
