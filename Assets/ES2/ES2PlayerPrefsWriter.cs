@@ -34,9 +34,9 @@ public sealed class ES2PlayerPrefsWriter : ES2Writer
 		PlayerPrefs.SetString (settings.filenameData.playerPrefsPath, System.Convert.ToBase64String (bytes));
 	}
 
-	void StoreRaw (string bytes)
+	void StoreRaw (string text)
 	{
-		PlayerPrefs.SetString (settings.filenameData.playerPrefsPath, bytes);
+		PlayerPrefs.SetString (settings.filenameData.playerPrefsPath, text);
 	}
 
 	/// <summary>
